@@ -1,0 +1,11 @@
+/*
+ * Keeps this object alive across scene loads.
+ */
+using UnityEngine;
+
+public class DontDestroy : MonoBehaviour {
+
+	void Awake () {
+		DontDestroyOnLoad(transform.gameObject);
+	}
+}
