@@ -61,9 +61,9 @@ public class EngineEnemy : MonoBehaviour {
 
 		// vytvarej enemiky strategicky
 		if(eng.ukolMise==Engine.UkolMise.ZabijPoporade) {
-			// In-order missions instance every spawn not of type DetaNeni and ignore pocetSpawnu.
+			// In-order missions instance every spawn that RozmistiTypyNahodne gave a type (not BezTypu) and ignore pocetSpawnu.
 			foreach(EnemySpawn s in enemySpawn) {
-				if(s.typEnemy!=EnemySpawn.TypEnemyho.DetaNeni) {					
+				if(s.typEnemy!=Enemy.TypEnemy.BezTypu) {					
 					s.InstacujEnemaka();
 				}
 			}

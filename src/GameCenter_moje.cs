@@ -105,12 +105,15 @@ public class GameCenter_moje : MonoBehaviour {
 	// explicitni zavolani
 	
 	public void ZobrazGameCenterSkore (int indexTabulky) {
+		StartCoroutine(ZobrazGameCenterCekej("skore", indexTabulky));
 	}
 	
 	public void ZobrazGameCenterSkoreVsechna () {
+		StartCoroutine(ZobrazGameCenterCekej("skoreVsechna", 0));
 	}
 	
 	public void ZobrazGameCenterAchievmenty () {
+		StartCoroutine(ZobrazGameCenterCekej("achievmenty", 0));
 	}
 	
 	IEnumerator ZobrazGameCenterCekej (string jakaTabulka, int indexTabulky) {

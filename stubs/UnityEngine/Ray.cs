@@ -1,0 +1,8 @@
+// Stand-in for Unity's Ray: an origin and a normalized direction.
+namespace UnityEngine {
+	public struct Ray {
+		public Vector3 origin, direction;
+		public Ray (Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
+		public Vector3 GetPoint (float distance) => origin + direction * distance;
+	}
+}
