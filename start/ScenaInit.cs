@@ -102,8 +102,6 @@ public static class ScenaInit {
 		e.pocetPotrebnychZabiti = potreba;
 		e.rewardNormal = odmena;
 		e.typEnemyho = Enemy.TypEnemy.Obecny;
-		e.typEnemyhoPoradi = new Enemy.TypEnemy[0];
-		e.vynucenaPozice = "";
 		EngineEnemy ee = go.GetComponent<EngineEnemy>();
 		ee.pocetSpawnu = spawnu;
 		ee.jakCastoMenimChovani = 3;

@@ -18,11 +18,11 @@ public static class ScenaMenu {
 
 		#region Zbrane
 		Transform parametry = Sestav.Objekt("Parametry Zbrani", null).transform;
-		//                                      handling   zoom      firerate     clipsize  reloading
+		// jmeno, cena zbrane (gold), cena upgradu (penize, gold), min a max: handling, zoom, firerate, clipsize, reloading
 		ZbranParametry[] zbrane = {
-			Zbran(parametry, "M24", 0, 30, 1,       0, 0.3f,  4, 8,   1, 2,       3, 6,     2, 4),
-			Zbran(parametry, "Barrett", 10, 60, 2,  0.1f, 0.4f, 6, 10, 0.8f, 1.6f, 5, 8,    1.5f, 3),
-			Zbran(parametry, "Dragunov", 25, 100, 3, 0.2f, 0.5f, 8, 12, 0.6f, 1.2f, 8, 10,  1, 2.5f)
+			Zbran(parametry, "Scout", 0, 30, 1, 0, 0.3f, 4, 8, 1, 2, 3, 6, 2, 4),
+			Zbran(parametry, "Hunter", 10, 60, 2, 0.1f, 0.4f, 6, 10, 0.8f, 1.6f, 5, 8, 1.5f, 3),
+			Zbran(parametry, "Reaper", 25, 100, 3, 0.2f, 0.5f, 8, 12, 0.6f, 1.2f, 8, 10, 1, 2.5f)
 		};
 		prvni.zbranParametry = zbrane;
 		#endregion
@@ -111,8 +111,9 @@ public static class ScenaMenu {
 
 		// support se kupuje jen za gold, cenu urcuje pocet koupeni
 		ShopObecny support = Polozka("Button Support 2p", u, "Air strike", "support", 0, 10, 1, 0, 1, 2, 0);
-		support.smerSipky = ShopObecny.SmerSipky.Prava;
-		support.typMeny = new ShopObecny.TypMeny[] {ShopObecny.TypMeny.Gold};
+		for (int i = 0; i < support.typMeny.Length; i++) {
+			support.typMeny[i] = ShopObecny.TypMeny.Gold;
+		}
 		support.shopCenaPodleNeceho = support.gameObject.AddComponent<ShopCenaPodleNeceho>();
 		support.shopCenaPodleNeceho.nastavGold = true;
 
@@ -128,10 +129,12 @@ public static class ScenaMenu {
 			Polozka("Button Reloading", u, "Reloading", "reloading", 0, 0, -0.5f, 0, 0, 2, 10, zbrane)
 		};
 		shopZbran.shopPolozkaZbran[1].postfix = "x";
+		shopZbran.shopPolozkaZbran[2].postfix = shopZbran.shopPolozkaZbran[4].postfix = " s";
 		Sestav.Tlacitko("Zbran <", u, () => shopZbran.ZmenZbranOffset(-1));
 		shopZbran.textNazevZbrane = Sestav.Text("Nazev Zbrane", u, "");
 		shopZbran.ikonka = Sestav.RawObrazek("Ikonka Zbrane", u);
 		shopZbran.neniKoupenaIkonka = Sestav.Obrazek("Zamceno", u).gameObject;
+		Sestav.Text("Zamceno Text", shopZbran.neniKoupenaIkonka.transform, "LOCKED");
 		Sestav.Tlacitko("Zbran >", u, () => shopZbran.ZmenZbranOffset(1));
 		Tlacitko("Zbrane", u, Aktivuj(upgrade, false), Aktivuj(zbranePanel, true), Aktivuj(spodniLista, true));
 		shopZbran.chooseMissionButton = Tlacitko("Vyber Misi", u, Aktivuj(upgrade, false), Aktivuj(misePanel, true)).gameObject;
@@ -210,7 +213,6 @@ public static class ScenaMenu {
 		s.autoProvadeni = GUISchovejKdyz.AutoProvadeni.Awake;
 		s.jeToIphone = schovejNaIphonu;
 		s.jeToAndroid = !schovejNaIphonu;
-		s.zobrazGameObject = new GameObject[0];
 		return go.transform;
 	}
 
@@ -250,8 +252,6 @@ public static class ScenaMenu {
 		b.onClick.AddListener(() => s.ZobrazPridavaniPanelu(true));
 		Transform t = b.transform;
 		s.popisek = popisek;
-		s.prefix = "";
-		s.postfix = "";
 		s.encryptedPlayerPrefs = klic;
 		s.minHodnota = min;
 		s.maxHodnota = max;
@@ -274,7 +274,7 @@ public static class ScenaMenu {
 	}
 
 	static Transform PridavaniPanelPrefab () {
-		GameObject go = Sestav.UI("Pridavani Panel", null);
+		GameObject go = EngineHost.Prefab("Pridavani Panel", typeof(RectTransform));
 		PridavaniPanel p = go.AddComponent<PridavaniPanel>();
 		Transform t = go.transform;
 		p.rectTr = go.GetComponent<RectTransform>();
@@ -296,7 +296,6 @@ public static class ScenaMenu {
 		p.sipkaLeva.SetActive(false);
 		p.sipkaSpodni.SetActive(false);
 		p.sipkaPrava.SetActive(false);
-		EngineHost.Prefab(go);
 		return t;
 	}
 }

@@ -24,6 +24,7 @@ public class Prostredi : IDisposable {
 
 	// dalsi spusteni hry se stejnym ulozenim; jako po restartu telefonu zacinaji staticke hodnoty hry znovu
 	public void Spust (RuntimePlatform platforma, bool internet) {
+		PlayerPrefs.Save();
 		foreach (Type t in typeof(Spusteni).Assembly.GetTypes()) {
 			if (t.Namespace != null && t.Namespace.StartsWith("UnityEngine") || t.ContainsGenericParameters) continue;
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
