@@ -264,11 +264,11 @@ public static class ScenaLevel {
 		Enemy.Postoj[] postoje = { Enemy.Postoj.Stojici, Enemy.Postoj.Klecici, Enemy.Postoj.ZaRohem,
 			Enemy.Postoj.ZaRohem, Enemy.Postoj.KleciciNeboStojici, Enemy.Postoj.Stojici };
 		StartPozice("StartPozice 1", new Vector3(0f, 4f, 0f), postoje, new Vector3[] {
-			new Vector3(0f, 0f, 30f), new Vector3(-12f, 0f, 45f), new Vector3(14f, 0f, 40f),
-			new Vector3(-22f, 0f, 62f), new Vector3(24f, 0f, 66f), new Vector3(4f, 0f, 85f) });
+			new Vector3(0f, 0f, 25f), new Vector3(-10f, 0f, 34f), new Vector3(12f, 0f, 31f),
+			new Vector3(-17f, 0f, 40f), new Vector3(19f, 0f, 38f), new Vector3(3f, 0f, 43f) });
 		StartPozice("StartPozice 2", new Vector3(-40f, 6f, 10f), postoje, new Vector3[] {
-			new Vector3(-15f, 0f, 35f), new Vector3(-36f, 0f, 50f), new Vector3(2f, 0f, 26f),
-			new Vector3(-4f, 0f, 62f), new Vector3(12f, 0f, 44f), new Vector3(-24f, 0f, 75f) });
+			new Vector3(-22f, 0f, 30f), new Vector3(-34f, 0f, 40f), new Vector3(-8f, 0f, 24f),
+			new Vector3(-20f, 0f, 44f), new Vector3(-3f, 0f, 30f), new Vector3(-40f, 0f, 50f) });
 		#endregion
 	}
 
@@ -328,8 +328,9 @@ public static class ScenaLevel {
 		start.tag = "StartPozice";
 		start.transform.position = kde;
 		for (int i = 0; i < spawny.Length; i++) {
+			// spawn je kousek nad zemi, EnemySpawn ho polozi na zem
 			Transform s = Sestav.Objekt("Enemy Spawn " + (i + 1), start.transform).transform;
-			s.position = spawny[i];
+			s.position = spawny[i] + Vector3.up * 0.5f;
 			Vector3 kHraci = kde - spawny[i];
 			kHraci.y = 0f;
 			s.rotation = Quaternion.LookRotation(kHraci);
@@ -341,7 +342,7 @@ public static class ScenaLevel {
 	}
 	#endregion
 
-	#region Prefaby
+	#region Stavba prefabu
 	// kulka s kamerou, bodem pred sebou a tlakovymi vlnami; kinematicky Rigidbody kvuli triggeru hranice
 	static Transform Kulka (Transform vlna) {
 		GameObject go = Model("Kulka", null);
@@ -425,7 +426,7 @@ public static class ScenaLevel {
 			EnemyTarget.CastTela.Ruka, EnemyTarget.CastTela.Noha, EnemyTarget.CastTela.Noha };
 		Vector3[] stredy = { new Vector3(0f, 1.65f, 0f), new Vector3(0f, 1.15f, 0f), new Vector3(-0.4f, 1.15f, 0f),
 			new Vector3(0.4f, 1.15f, 0f), new Vector3(-0.14f, 0.45f, 0f), new Vector3(0.14f, 0.45f, 0f) };
-		Vector3[] velikosti = { new Vector3(0.36f, 0.36f, 0.36f), new Vector3(0.5f, 0.66f, 0.3f), new Vector3(0.2f, 0.6f, 0.2f),
+		Vector3[] velikosti = { new Vector3(0.4f, 0.4f, 0.4f), new Vector3(0.5f, 0.66f, 0.3f), new Vector3(0.2f, 0.6f, 0.2f),
 			new Vector3(0.2f, 0.6f, 0.2f), new Vector3(0.24f, 0.9f, 0.24f), new Vector3(0.24f, 0.9f, 0.24f) };
 		// hlava se rozstreli, ruce a leva noha se ustreli (leva noha i rozstreli)
 		bool[] ustrel = { false, false, true, true, true, false };

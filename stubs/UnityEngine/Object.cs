@@ -175,7 +175,7 @@ namespace UnityEngine
 			bool vestaveny = z.GetType().Namespace?.StartsWith("UnityEngine") == true;
 			for (Type t = z.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour) && t != typeof(Transform); t = t.BaseType) {
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.IsNotSerialized || f.IsInitOnly) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly) continue;
 					if (!vestaveny && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
 					if (typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
 					f.SetValue(na, Hodnota(f.GetValue(z), mapa));
@@ -188,7 +188,7 @@ namespace UnityEngine
 		internal static void Vychozi(Component c) {
 			for (Type t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.IsNotSerialized || f.IsInitOnly || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.GetValue(c) != null) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute)) || f.IsInitOnly || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || f.GetValue(c) != null) continue;
 					if (f.FieldType == typeof(string)) f.SetValue(c, "");
 					else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 					else if (f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
