@@ -12,7 +12,7 @@ using Xunit;
 public class TestyLevel {
 
 	#region Pomocne metody
-	static int Seed = int.Parse(Environment.GetEnvironmentVariable("SEED") ?? "1");
+	const int Seed = 1;
 
 	static MissionManager Mm () {
 		return GameObject.FindWithTag("MissionManager").GetComponent<MissionManager>();
