@@ -104,6 +104,11 @@ public static class Spusteni {
 	// co by ukazal telefon: jmeno sceny a aktivni UI pod platny
 	public static string Obrazovka () {
 		var sb = new System.Text.StringBuilder("== " + Application.loadedLevelName + " ==\n");
+		// co je ve stredu pohledu kamery (telefon ukazuje scenu, text jen jmeno objektu)
+		RaycastHit hit;
+		if (Camera.main != null && Physics.Raycast(Camera.main.transform.position, Camera.main.transform.forward, out hit)) {
+			sb.Append("Zamerovac: " + hit.transform.root.name + " / " + hit.transform.name + "\n");
+		}
 		foreach (Canvas platno in UnityEngine.Object.FindObjectsOfType<Canvas>()) {
 			if (platno.transform.parent == null) Vypis(platno.transform, 0, sb);
 		}
