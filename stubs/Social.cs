@@ -5,7 +5,6 @@ using System;
 
 namespace UnityEngine.SocialPlatforms {
 	public interface ILocalUser {
-		bool authenticated { get; }
 		void Authenticate (Action<bool> callback);
 	}
 
@@ -19,10 +18,7 @@ namespace UnityEngine.SocialPlatforms {
 
 	public class Local : ISocialPlatform {
 		class User : ILocalUser {
-			public bool authenticated { get; private set; }
-
 			public void Authenticate (Action<bool> callback) {
-				authenticated = true;
 				Debug.Log("Social: local user signed in");
 				if (callback != null) callback(true);
 			}

@@ -8,12 +8,8 @@ namespace UnityEngine {
 		public Color (float r, float g, float b) : this(r, g, b, 1f) { }
 
 		public static Color white => new Color(1, 1, 1);
-		public static Color black => new Color(0, 0, 0);
 		public static Color red => new Color(1, 0, 0);
-		public static Color green => new Color(0, 1, 0);
-		public static Color yellow => new Color(1, 0.92f, 0.016f);
 		public static Color gray => new Color(0.5f, 0.5f, 0.5f);
-		public static Color clear => new Color(0, 0, 0, 0);
 
 		public static Color operator * (Color x, Color y) => new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a);
 		public static Color operator * (Color x, float d) => new Color(x.r * d, x.g * d, x.b * d, x.a * d);

@@ -41,7 +41,6 @@ namespace UnityEngine
 				if (this is MonoBehaviour m && go != null && m.probuzen && go.activeInHierarchy) EngineHost.Zavolej(m, value ? "OnEnable" : "OnDisable", null);
 			}
 		}
-		public bool isActiveAndEnabled { get { return zapnuto && go.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -54,10 +53,8 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.Naplanuj(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { EngineHost.Zrus(this, null); }
 		public void CancelInvoke(string methodName) { EngineHost.Zrus(this, methodName); }
-		public bool IsInvoking(string methodName) { return EngineHost.Planovano(this, methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.SpustKorutinu(this, routine); }
-		public void StopAllCoroutines() { EngineHost.ZastavKorutiny(this); }
 	}
 
 	public class YieldInstruction { }
@@ -76,6 +73,4 @@ namespace UnityEngine
 		internal float sekundy;
 		public WaitForSeconds(float seconds) { sekundy = seconds; }
 	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
 }

@@ -84,7 +84,6 @@ namespace UnityEngine
 				dalsiSnimek = (dalsiSnimek > ted ? dalsiSnimek : ted).AddSeconds(FrameStep);
 			}
 			Time.frameCount++;
-			Time.unscaledDeltaTime = FrameStep;
 			Time.deltaTime = FrameStep * Time.timeScale;
 			Time.time += Time.deltaTime;
 			Time.unscaledTime += FrameStep;
@@ -262,7 +261,6 @@ namespace UnityEngine
 			plany.Add(new Plan { m = m, metoda = metoda, kdy = Time.time + za, opakovani = opakovani });
 		}
 		internal static void Zrus(MonoBehaviour m, string metoda) { plany.RemoveAll(p => p.m == (object)m && (metoda == null || p.metoda == metoda)); }
-		internal static bool Planovano(MonoBehaviour m, string metoda) { return plany.Any(p => p.m == (object)m && p.metoda == metoda); }
 
 		internal static Coroutine SpustKorutinu(MonoBehaviour m, IEnumerator e) {
 			var k = new Coroutine { vlastnik = m };
@@ -271,7 +269,6 @@ namespace UnityEngine
 			if (!k.hotovo) korutiny.Add(k);
 			return k;
 		}
-		internal static void ZastavKorutiny(MonoBehaviour m) { korutiny.RemoveAll(k => k.vlastnik == (object)m); }
 
 		static void Krok(Coroutine k) {
 			while (true) {

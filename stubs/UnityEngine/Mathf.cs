@@ -32,6 +32,5 @@ namespace UnityEngine {
 		public static float Round (float f) => (float)Math.Round(f);
 		public static float Floor (float f) => (float)Math.Floor(f);
 		public static int RoundToInt (float f) => (int)Math.Round(f);
-		public static int FloorToInt (float f) => (int)Math.Floor(f);
 	}
 }

@@ -12,10 +12,8 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float time { get; internal set; }
 		public static float unscaledTime { get; internal set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static int frameCount { get; internal set; }
 	}
 
@@ -26,7 +24,6 @@ namespace UnityEngine
 	{
 		public static RuntimePlatform platform { get { return EngineHost.Platform; } }
 		public static NetworkReachability internetReachability { get { return EngineHost.Reachability; } }
-		public static bool isEditor { get { return false; } }
 		public static int loadedLevel { get { return EngineHost.nactenaScena; } }
 		public static string loadedLevelName { get { return EngineHost.nactenaJmeno; } }
 		public static void LoadLevel(int index) { EngineHost.LoadLevel(index); }
@@ -73,7 +70,6 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { Nastav(key, value ?? ""); }
 		public static bool HasKey(string key) { return hodnoty.ContainsKey(key); }
 		public static void DeleteKey(string key) { zmeneno |= hodnoty.Remove(key); }
-		public static void DeleteAll() { hodnoty.Clear(); zmeneno = true; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -82,7 +78,6 @@ namespace UnityEngine
 		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 	}
 	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32 }
@@ -91,25 +86,22 @@ namespace UnityEngine
 	{
 		public static Touch[] touches { get { return (Touch[])EngineHost.dotyky.Clone(); } }
 		public static int touchCount { get { return EngineHost.dotyky.Length; } }
-		public static Touch GetTouch(int index) { return EngineHost.dotyky[index]; }
 		public static bool GetKeyDown(KeyCode key) { return EngineHost.klavesy.Contains(key); }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine(message); }
 		public static void LogError(object message) { Console.WriteLine(message); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
-	public static class SleepTimeout { public const int NeverSleep = -1, SystemSetting = -2; }
 	public static class Screen
 	{
 		public static int width { get { return 1280; } }
 		public static int height { get { return 720; } }
-		public static int sleepTimeout = SleepTimeout.SystemSetting;
+		public static int sleepTimeout = -2;
 	}
 
 	public static class QualitySettings
@@ -128,7 +120,6 @@ namespace UnityEngine
 		public static implicit operator int(LayerMask m) { return m.value; }
 		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 		public static int NameToLayer(string layerName) { return Array.IndexOf(vrstvy, layerName); }
-		public static string LayerToName(int layer) { return layer >= 0 && layer < vrstvy.Length ? vrstvy[layer] : ""; }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
@@ -142,5 +133,4 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
 }

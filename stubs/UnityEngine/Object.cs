@@ -22,11 +22,9 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object u ? this == u : o == null && IsNull(this); }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
-		public int GetInstanceID() { return base.GetHashCode(); }
 
 		public static void Destroy(Object o) { Destroy(o, 0f); }
 		public static void Destroy(Object o, float t) { if (o) EngineHost.ScheduleDestroy(o, t); }
-		public static void DestroyImmediate(Object o) { if (o) EngineHost.DestroyNow(o); }
 		public static void DontDestroyOnLoad(Object o) {
 			GameObject go = o as GameObject ?? (o as Component)?.gameObject;
 			if (go) go.transform.root.gameObject.keep = true;
@@ -111,7 +109,6 @@ namespace UnityEngine
 
 		public bool activeSelf { get { return aktivni; } }
 		public bool activeInHierarchy { get { return aktivni && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public bool isStatic;
 		public GameObject gameObject { get { return this; } }
 
 		public void SetActive(bool value) {
@@ -153,18 +150,14 @@ namespace UnityEngine
 		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) {
+		public void SendMessage(string methodName, object value) {
 			foreach (var c in components.OfType<MonoBehaviour>().ToList()) EngineHost.Zavolej(c, methodName, value);
 		}
 
 		public static GameObject Find(string name) { return EngineHost.LiveActive().FirstOrDefault(g => g.name == name); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-		public static GameObject FindGameObjectWithTag(string tag) { return EngineHost.LiveActive().FirstOrDefault(g => g.tag == tag); }
+ public static GameObject FindWithTag(string tag) { return EngineHost.LiveActive().FirstOrDefault(g => g.tag == tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return EngineHost.LiveActive().Where(g => g.tag == tag).ToArray(); }
 	}
-
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	// Copies what Unity serializes from one component to its clone: for the game's scripts their public and
 	// [SerializeField] fields, for the engine's own components all their state; references into the cloned

@@ -69,9 +69,6 @@ namespace UnityEngine
 	public sealed class Rigidbody : Component
 	{
 		public bool isKinematic, useGravity = true;
-		public float mass = 1f;
-		public Vector3 velocity;
-		public void AddForce(Vector3 force) { }
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius) { }
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier) { }
 	}

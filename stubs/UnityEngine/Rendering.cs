@@ -31,8 +31,7 @@ namespace UnityEngine
 	public sealed class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, name = texture.name }; }
+		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, name = texture.name }; }
 	}
 	public sealed class Material : Object
 	{
@@ -55,14 +54,12 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material, sharedMaterial;
-		public Material[] materials = new Material[0];
 	}
 	public sealed class MeshRenderer : Renderer { }
 	public sealed class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
 	public sealed class LineRenderer : Renderer
 	{
 		public Vector3[] positions = new Vector3[2];
-		public void SetVertexCount(int count) { System.Array.Resize(ref positions, count); }
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
 	}
 	public sealed class MeshFilter : Component { public Mesh mesh, sharedMesh; }
@@ -73,12 +70,9 @@ namespace UnityEngine
 		public float speed = 1f;
 		public string lastTrigger;
 		public void SetTrigger(string name) { lastTrigger = name; }
-		public void ResetTrigger(string name) { }
 		public void Play(string stateName) { }
 		public void Play(string stateName, int layer) { }
 		public void Play(string stateName, int layer, float normalizedTime) { }
-		public void SetBool(string name, bool value) { }
-		public void SetFloat(string name, float value) { }
 	}
 
 	public sealed class AudioSource : Behaviour

@@ -17,7 +17,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
 		public Quaternion localRotation { get { return lr; } set { lr = value; } }
 		public Vector3 localScale { get { return ls; } set { ls = value; } }
-		public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 		public Vector3 lossyScale { get { return rodic == null ? ls : Vector3.Scale(rodic.lossyScale, ls); } }
 
 		public Vector3 position {
@@ -39,7 +38,6 @@ namespace UnityEngine
 			return new Vector3(s.x != 0 ? d.x / s.x : 0, s.y != 0 ? d.y / s.y : 0, s.z != 0 ? d.z / s.z : 0);
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public Transform parent { get { return rodic; } set { SetParent(value, true); } }
 		public void SetParent(Transform p) { SetParent(p, true); }
@@ -61,7 +59,6 @@ namespace UnityEngine
 
 		public Transform root { get { return rodic == null ? this : rodic.root; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public Transform FindChild(string name) { return Find(name); }
 		public Transform Find(string name) {
 			Transform t = this;

@@ -12,7 +12,6 @@ namespace UnityEngine.Events
 	public abstract class UnityEventBase
 	{
 		internal List<Delegate> posluchaci = new List<Delegate>();
-		public void RemoveAllListeners() { posluchaci.Clear(); }
 		// A copy for a cloned object: listeners whose target lies inside the clone point at the clone.
 		internal UnityEventBase Klon(Func<Delegate, Delegate> premapuj) {
 			var k = (UnityEventBase)MemberwiseClone();
@@ -24,7 +23,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { posluchaci.Add(call); }
-		public void RemoveListener(UnityAction call) { posluchaci.Remove(call); }
 		public void Invoke() { foreach (UnityAction a in posluchaci.ToList()) Zavolej(() => a()); }
 		internal static void Zavolej(Action a) {
 			try { a(); } catch (Exception e) { EngineHost.Chyba(e); }
@@ -34,7 +32,6 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) { posluchaci.Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { posluchaci.Remove(call); }
 		public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in posluchaci.ToList()) UnityEvent.Zavolej(() => a(arg0)); }
 	}
 }
@@ -47,10 +44,9 @@ namespace UnityEngine.UI
 
 	public class Graphic : MonoBehaviour { public Color color = Color.white; }
 	public class MaskableGraphic : Graphic { }
-	public sealed class Text : MaskableGraphic { public string text = ""; public int fontSize = 14; }
+	public sealed class Text : MaskableGraphic { public string text = ""; }
 	public sealed class Image : MaskableGraphic
 	{
-		public Sprite sprite;
 		[SerializeField] float m_FillAmount = 1f;
 		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
 	}
