@@ -38,7 +38,7 @@ namespace UnityEngine
 			set {
 				if (zapnuto == value) return;
 				zapnuto = value;
-				if (this is MonoBehaviour m && go != null && m.probuzen && go.activeInHierarchy) EngineHost.Zavolej(m, value ? "OnEnable" : "OnDisable", null);
+				if (value && this is MonoBehaviour m && go != null && m.probuzen && go.activeInHierarchy) EngineHost.Zavolej(m, "OnEnable", null);
 			}
 		}
 	}

@@ -110,9 +110,6 @@ namespace UnityEngine
 				if (dal) Krok(k);
 				if (k.hotovo) korutiny.Remove(k);
 			}
-			foreach (var m in Skripty()) {
-				if (m.spusten && m.zapnuto && Zije(m)) Zavolej(m, "LateUpdate", null);
-			}
 			foreach (var z in kZniceni.ToList()) {
 				if (Time.time + 1e-5f >= z.Value) { kZniceni.Remove(z); DestroyNow(z.Key); }
 			}
@@ -207,12 +204,6 @@ namespace UnityEngine
 				else if (c is MonoBehaviour m && m.zapnuto) Zavolej(m, "OnEnable", null);
 			}
 			foreach (Transform d in g.transform.children.ToList()) if (d.gameObject.activeSelf) Activated(d.gameObject);
-		}
-
-		internal static void Deactivated(GameObject g) {
-			if (g.prefab) return;
-			foreach (var c in g.components) if (c is MonoBehaviour m && m.probuzen && m.zapnuto) Zavolej(m, "OnDisable", null);
-			foreach (Transform d in g.transform.children) if (d.gameObject.activeSelf) Deactivated(d.gameObject);
 		}
 
 		internal static void ScheduleDestroy(Object o, float t) { kZniceni.Add(new KeyValuePair<Object, float>(o, Time.time + t)); }

@@ -116,7 +116,6 @@ namespace UnityEngine
 			bool predtim = activeInHierarchy;
 			aktivni = value;
 			if (!predtim && activeInHierarchy) EngineHost.Activated(this);
-			else if (predtim && !activeInHierarchy) EngineHost.Deactivated(this);
 		}
 
 		public bool CompareTag(string t) { return tag == t; }

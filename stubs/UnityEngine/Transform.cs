@@ -54,7 +54,6 @@ namespace UnityEngine
 			}
 			if (p != null && p.go.prefab) EngineHost.DoPrefabu(go);
 			else if (!predtim && go.activeInHierarchy) EngineHost.Activated(go);
-			else if (predtim && !go.activeInHierarchy) EngineHost.Deactivated(go);
 		}
 
 		public Transform root { get { return rodic == null ? this : rodic.root; } }
