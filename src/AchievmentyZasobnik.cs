@@ -3,7 +3,7 @@
  * stored in EncryptedPlayerPrefs under each upper-cased name, and NactiStavyAchievmentu rebuilds
  * achievmentyStavy from them before every check or report. achievmentyJmena, androidID, appleID
  * and zvukKonkretniAchievmentu are all read at the same index. An unlock stores the flag, shows
- * the popup and plays the sounds. A report first waits for GPlay_moje.prihlasen.
+ * the popup and plays the sounds. A report first waits for GPlay_moje.prihlasen or GameCenter_moje.prihlasen.
  */
 using UnityEngine;
 using System.Collections;
@@ -109,7 +109,7 @@ public class AchievmentyZasobnik : MonoBehaviour {
 	IEnumerator PosliAchievmentyNaServerCekej(){
 		int pocetPokusu = 0;
 		// Polls every 0.5 s and silently gives up after 40 tries, about 20 s.
-		while(!GPlay_moje.prihlasen){
+		while(!GPlay_moje.prihlasen && !GameCenter_moje.prihlasen){
 			pocetPokusu ++;
 			yield return new WaitForSeconds(0.5f);
 			if (pocetPokusu>=40){

@@ -1,5 +1,7 @@
 using UnityEngine;
 using System.Collections;
+using UnityEngine.SocialPlatforms;
+using UnityEngine.SocialPlatforms.GameCenter;
 
 public class GameCenter_moje : MonoBehaviour {
 	
@@ -138,6 +140,7 @@ public class GameCenter_moje : MonoBehaviour {
 		StartCoroutine(PosliSkore());
 		
 		if (jakaTabulka == "skore") {
+			GameCenterPlatform.ShowLeaderboardUI(idTabulkySkore[indexTabulky], TimeScope.AllTime);
 			print("Zobrazuji iPhone skore");
 		} else if (jakaTabulka == "skoreVsechna") {
 			Social.ShowLeaderboardUI();

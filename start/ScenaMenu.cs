@@ -42,11 +42,10 @@ public static class ScenaMenu {
 		menu.misePanel = misePanel;
 		menu.loadingPanel = loading;
 
-		#region Horni lista: mena, support a zivoty
+		#region Horni lista: mena a zivoty
 		Transform lista = Sestav.UI("Horni Lista", platno).transform;
 		menu.textMenaNormalni = Sestav.Text("Mena Normalni", lista, "0");
 		menu.textMenaGold = Sestav.Text("Mena Gold", lista, "0");
-		NastavText(Sestav.Text("Support", lista, "0"), "", "support").typPromenne = GUINastavText.TypPromenne.Float;
 		GameObject zivotyGO = Sestav.UI("Zivoty", lista);
 		Zivoty zivoty = zivotyGO.AddComponent<Zivoty>();
 		zivoty.textZivotyHlavniho = Sestav.Text("Zivoty Hlavniho", zivotyGO.transform, "");

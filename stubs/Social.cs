@@ -1,6 +1,7 @@
 // Stands in for the engine's social API (Social, ISocialPlatform, ILocalUser) and its local
-// platform: a plain stand-in sign-in service that signs the local user in and prints each score
-// and achievement reported and each screen it would show.
+// platform, and the Game Center platform's single-leaderboard call: a plain stand-in sign-in
+// service that signs the local user in (or fails with no internet) and prints each score and
+// achievement reported and each screen it would show.
 using System;
 
 namespace UnityEngine.SocialPlatforms {
@@ -19,8 +20,9 @@ namespace UnityEngine.SocialPlatforms {
 	public class Local : ISocialPlatform {
 		class User : ILocalUser {
 			public void Authenticate (Action<bool> callback) {
-				Debug.Log("Social: local user signed in");
-				if (callback != null) callback(true);
+				bool uspech = Application.internetReachability != NetworkReachability.NotReachable;
+				Debug.Log(uspech ? "Social: local user signed in" : "Social: sign-in failed, no internet");
+				if (callback != null) callback(uspech);
 			}
 		}
 
@@ -46,6 +48,18 @@ namespace UnityEngine.SocialPlatforms {
 
 		public void ShowAchievementsUI () {
 			Debug.Log("Social: showing achievements");
+		}
+	}
+}
+
+namespace UnityEngine.SocialPlatforms {
+	public enum TimeScope { Today, Week, AllTime }
+}
+
+namespace UnityEngine.SocialPlatforms.GameCenter {
+	public class GameCenterPlatform {
+		public static void ShowLeaderboardUI (string leaderboardID, TimeScope timeScope) {
+			Debug.Log("Social: showing leaderboard " + leaderboardID);
 		}
 	}
 }

@@ -282,19 +282,30 @@ public class TestyMenu {
 		Assert.Contains("Social: showing leaderboards", p.Prikaz("tap GPlay Vsechna"));
 		Assert.Contains("Social: showing achievements", p.Prikaz("tap GPlay Achievmenty"));
 		Assert.DoesNotContain("[GameCenter", p.Prikaz("screen"));
+
+		// bez internetu se prihlaseni nezdari a nic se nezobrazi
+		PlayerPrefs.Save();
+		p.Spust(RuntimePlatform.Android, false);
+		s = p.Prikaz("tap GPlay Skore") + p.Prikaz("wait 21");
+		Assert.Contains("Prihlaseni se nezdarilo", s);
+		Assert.Contains("Nemohl jsem se dlouho prihlasit, prerusuji", s);
+		Assert.DoesNotContain("Social: showing", s);
+		Assert.DoesNotContain("reported", s);
 		BezChyb();
 	}
 
 	[Fact]
 	public void U13_GameCenterNaIphonu () {
 		using Prostredi p = PoTutorialu();
-		EncryptedPlayerPrefs.SetInt("pocetZabitych", 7);
+		EncryptedPlayerPrefs.SetInt("pocetZabitych", 27);
 		Znovu(p, RuntimePlatform.IPhonePlayer);
+		p.Prikaz("wait 1");
 		Assert.Contains("Authentication successful", p.Vypsano);
-		Assert.Contains("Social: score 7 reported to leaderboard sniper.pocetZabitych", p.Vypsano);
+		Assert.Contains("Social: score 27 reported to leaderboard sniper.pocetZabitych", p.Vypsano);
+		Assert.Contains("Achievement sniper.rookie_sniper Apple poslan", p.Vypsano);
 		string s = p.Prikaz("screen");
 		Assert.DoesNotContain("[GPlay", s);
-		Assert.Contains("Zobrazuji iPhone skore", p.Prikaz("tap GameCenter Skore"));
+		Assert.Contains("Social: showing leaderboard sniper.pocetZabitych", p.Prikaz("tap GameCenter Skore"));
 		Assert.Contains("Social: showing leaderboards", p.Prikaz("tap GameCenter Vsechna"));
 		Assert.Contains("Social: showing achievements", p.Prikaz("tap GameCenter Achievmenty"));
 		BezChyb();
@@ -489,6 +500,7 @@ public class TestyMenu {
 		Assert.Equal(0, EncryptedPlayerPrefs.GetInt("DEADEYE"));
 		Assert.DoesNotContain("reported", p.Vypsano);
 
+		EngineHost.Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;	// internet se vratil
 		string s = p.Prikaz("tap GPlay Achievmenty") + p.Prikaz("wait 1");
 		Assert.Contains("Nebylo prihlaseno, prihlasuji", s);
 		Assert.Contains("achievement CgkIach_marksman reported", s);
