@@ -20,9 +20,9 @@ namespace UnityEngine.SocialPlatforms {
 	public class Local : ISocialPlatform {
 		class User : ILocalUser {
 			public void Authenticate (Action<bool> callback) {
-				bool uspech = Application.internetReachability != NetworkReachability.NotReachable;
-				Debug.Log(uspech ? "Social: local user signed in" : "Social: sign-in failed, no internet");
-				if (callback != null) callback(uspech);
+				bool success = Application.internetReachability != NetworkReachability.NotReachable;
+				Debug.Log(success ? "Social: local user signed in" : "Social: sign-in failed, no internet");
+				if (callback != null) callback(success);
 			}
 		}
 
@@ -53,7 +53,7 @@ namespace UnityEngine.SocialPlatforms {
 }
 
 namespace UnityEngine.SocialPlatforms {
-	public enum TimeScope { Today, Week, AllTime }
+	public enum TimeScope { AllTime }
 }
 
 namespace UnityEngine.SocialPlatforms.GameCenter {
