@@ -20,9 +20,8 @@ public class TestyMenu {
 	}
 
 	// dalsi spusteni hry (co test nastavil, hra pri ukonceni ulozi)
-	static void Znovu (Prostredi p, RuntimePlatform platforma = RuntimePlatform.Android) {
-		PlayerPrefs.Save();
-		p.Spust(platforma, true);
+	static void Znovu (Prostredi p, RuntimePlatform platforma = RuntimePlatform.Android, bool internet = true) {
+		p.Spust(platforma, internet);
 	}
 
 	static Prostredi VUpgradu (int penize = 100, int gold = 5) {
@@ -284,8 +283,7 @@ public class TestyMenu {
 		Assert.DoesNotContain("[GameCenter", p.Prikaz("screen"));
 
 		// bez internetu se prihlaseni nezdari a nic se nezobrazi
-		PlayerPrefs.Save();
-		p.Spust(RuntimePlatform.Android, false);
+		Znovu(p, RuntimePlatform.Android, false);
 		s = p.Prikaz("tap GPlay Skore") + p.Prikaz("wait 21");
 		Assert.Contains("Prihlaseni se nezdarilo", s);
 		Assert.Contains("Nemohl jsem se dlouho prihlasit, prerusuji", s);
@@ -492,8 +490,7 @@ public class TestyMenu {
 		using Prostredi p = PoTutorialu();
 		EncryptedPlayerPrefs.SetInt("pocetZabitych", 250);
 		EncryptedPlayerPrefs.SetInt("pocetSplnenychMisi", 1);
-		PlayerPrefs.Save();
-		p.Spust(RuntimePlatform.Android, false);	// bez internetu se Google Play samo neprihlasi
+		Znovu(p, RuntimePlatform.Android, false);	// bez internetu se Google Play samo neprihlasi
 		p.Prikaz("wait 2");
 		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("MARKSMAN"));
 		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("FIRST MISSION"));
