@@ -78,8 +78,7 @@ public class EnemyTarget : MonoBehaviour {
 		enemy.engine.jakyVojakZabit=enemy.typEnemy;
 		enemy.engineZabijeniVrade.ZacniNovyOdpocet();
 		enemy.engine.pocetZabitych++;
-		// Adds the running engine.pocetZabitych to the stored value.
-		EncryptedPlayerPrefs.SetInt("pocetZabitych", EncryptedPlayerPrefs.GetInt("pocetZabitych")+enemy.engine.pocetZabitych);
+		EncryptedPlayerPrefs.SetInt("pocetZabitych", EncryptedPlayerPrefs.GetInt("pocetZabitych")+1);
 		if (enemy.instancovanaIkonkaVarovani!=null){
 			Destroy(enemy.instancovanaIkonkaVarovani.gameObject);
 		}

@@ -122,6 +122,7 @@ public class Kulka : MonoBehaviour
 	}
 
 	void ZnicKameruInvoke () {
+		CancelInvoke("VyrabejTlakovouVlnuInvoke");
 		if(!engine.TestujMisi(false)) {
 			foreach(Animator a in strileni.animatory) {
 				if (a != null) {

@@ -28,7 +28,7 @@ public class Ovladani : MonoBehaviour
   public float citlivostOtaceni;
   public GUIZasahIkonka guiZasahIkonka;
 
-  float rozliseniX = Screen.width;
+  float rozliseniX;
   Vector3 delta = Vector3.zero;
   Vector3 lastPos = Vector3.zero;
 
@@ -65,6 +65,7 @@ public class Ovladani : MonoBehaviour
 
   void Update()
   {
+    rozliseniX = Screen.width;
     foreach (Touch touch in Input.touches)
     {
       if (touch.position.x < rozliseniX * 0.8f)

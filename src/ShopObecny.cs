@@ -140,9 +140,9 @@ public class ShopObecny : MonoBehaviour {
 				print ("Hotovo");
 			} else {
 				TimeSpan zbyvaCasu = kdyBudeHotovo - DateTime.Now;
-				// Only the Minutes and Seconds parts are shown, so a wait of 1 h 5 min 3 s reads
-				// 05:03.
-				string textCasu = string.Format("{0:00}:{1:00}", zbyvaCasu.Minutes, zbyvaCasu.Seconds);
+				// Whole minutes and seconds, as the popup shows them, so a wait of 1 h 5 min 3 s reads
+				// 65:03.
+				string textCasu = string.Format("{0:00}:{1:00}", (int)zbyvaCasu.TotalMinutes, zbyvaCasu.Seconds);
 				textCasZbyvajici.gameObject.SetActive(true);
 				textCasZbyvajici.text = textCasu.ToString();
 				muzuKoupit = false;

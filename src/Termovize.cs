@@ -43,8 +43,8 @@ public class Termovize : MonoBehaviour
             {
                 skinnedMeshEnemy.Add(j);
                 materialEnemy.Add(j.material);
+                skriptEnemy.Add(i.GetComponent<Enemy>());
             }
-            skriptEnemy.Add(i.GetComponent<Enemy>());
         }
 
         colorCorrection = Camera.main.GetComponent<ColorCorrectionCurves>();

@@ -104,7 +104,7 @@ public class Zivoty : MonoBehaviour {
     {
         if (Application.loadedLevelName == "Level")
         {
-            ublizeniKraje.alpha = Mathf.InverseLerp(zivotyHlavniho + zivotyPomocneho, 0f, zivotyHlavniho + zivotyPomocneho);
+            ublizeniKraje.alpha = Mathf.InverseLerp(200f, 0f, zivotyHlavniho + zivotyPomocneho);
 
             if (zivotyPomocneho <= 0f)
             {

@@ -183,6 +183,7 @@ public class TestyLevel {
 		Assert.Contains("Naboje: 3", s);
 		Assert.DoesNotContain("RELOADING", s);
 		Assert.Equal(2, Eng().pocetZabitych);
+		Assert.Equal(2, EncryptedPlayerPrefs.GetInt("pocetZabitych"));
 		Assert.Empty(EngineHost.Errors);
 	}
 	#endregion
@@ -369,6 +370,7 @@ public class TestyLevel {
 		Assert.DoesNotContain("[Termovize]", s);
 		Assert.DoesNotContain("[Letecky Utok]", s);
 		Zivoty z = Hrac<Zivoty>();
+		Assert.Equal(0.9f, z.ublizeniKraje.alpha, 3);
 		bool varovani = false, trail = false, zvuk = false;
 		for (int i = 0; i < 300 && z.zivotyHlavniho > 0; i++) {
 			p.Prikaz("wait 0.1");
