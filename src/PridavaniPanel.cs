@@ -1,4 +1,3 @@
-using EncryptedPlayerPrefsCode;
 using UnityEngine;
 using System;
 

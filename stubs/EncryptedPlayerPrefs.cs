@@ -6,11 +6,6 @@ using System.Security.Cryptography;
 using System.Text;
 using UnityEngine;
 
-namespace EncryptedPlayerPrefsCode {
-	// The namespace the game imports; nothing in it is called.
-	internal static class Marker { }
-}
-
 public static class EncryptedPlayerPrefs {
 	static readonly byte[] aesKey = SHA256.HashData(Encoding.UTF8.GetBytes("EncryptedPlayerPrefs"));
 
