@@ -28,7 +28,7 @@ public class AppLovin_moje : MonoBehaviour {
 			// preload a rewarded interstitial ad
 			AppLovin.LoadRewardedInterstitial();
 
-			AppLovin.SetUnityAdListener (gameObject.name.ToString());
+			AppLovin.SetUnityAdListener (gameObject.name);
 		}
 	}
 

@@ -101,7 +101,7 @@ public class Engine : MonoBehaviour
 		{
 			for(int i=0; i<startPozice.Count; i++)
 			{
-				if(startPozice[i].name.ToString()==vynucenaPozice)
+				if(startPozice[i].name==vynucenaPozice)
 				{
 					startPozice.Add(startPozice[i]);
 					break;
@@ -131,7 +131,7 @@ public class Engine : MonoBehaviour
 		engineEnemy=GetComponent<EngineEnemy>();
 		engineEnemy.SpawnujEnemaky(enemySpawn);
 
-		print("Aktivuji misi: "+gameObject.name.ToString());
+		print("Aktivuji misi: "+gameObject.name);
 	}
 
 	void Start()
@@ -174,8 +174,7 @@ public class Engine : MonoBehaviour
 	private static T VratNahodnyEnum<T>()
 	{
     	System.Array enumArray=System.Enum.GetValues(typeof(T));
-    	T enumValue=(T)enumArray.GetValue(UnityEngine.Random.Range(0,enumArray.Length));
-    	return enumValue;
+    	return (T)enumArray.GetValue(UnityEngine.Random.Range(0,enumArray.Length));
 	}
 		
 	void RozmistiTypyNahodne(EnemySpawn[] enemySpawn)
@@ -680,9 +679,7 @@ public class Engine : MonoBehaviour
 		int minuty=(int)(cas/60f);
 		int sekundy=(int)(cas%60f);
 		
-		string cisloFormat=string.Format("{0:00}:{1:00}", minuty, sekundy);
-		
-		return cisloFormat;
+		return string.Format("{0:00}:{1:00}", minuty, sekundy);
 	}
 	
 	void KonecHry(bool miseSplnena, bool ukonciOkamzite)
@@ -803,7 +800,7 @@ public class Engine : MonoBehaviour
 				menaGold+=rewardGold;
 				support+=rewardVrtulnik;
 				
-				EncryptedPlayerPrefs.SetInt(missionManager.miseAktualni.name.ToString(), 1);
+				EncryptedPlayerPrefs.SetInt(missionManager.miseAktualni.name, 1);
 				EncryptedPlayerPrefs.SetInt("pocetSplnenychMisi",EncryptedPlayerPrefs.GetInt("pocetSplnenychMisi")+1);
 			}
 			else

@@ -69,7 +69,7 @@ public class GPlay_moje : MonoBehaviour {
 	void PrihlasDoGPlus () {																					// prihlaseni
 		PlayGamesPlatform.Activate();
 		Social.localUser.Authenticate((bool success) => { 
-			prihlasen = (success) ? true : false;
+			prihlasen = success;
 			if (prihlasen) {
 				PlayerPrefs.SetInt("autologinGPlus", 1);														// nastavi se, ze se muze provest automaticke prihlaseni
 				print("Prihlaseni hotovo");

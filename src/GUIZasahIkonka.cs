@@ -41,7 +41,7 @@ public class GUIZasahIkonka : MonoBehaviour {
 		}
 		
 		// prvni text obsahuje typ vrady s poctem vrad
-		this.vrchniText.text = vrchniText.ToString();
+		this.vrchniText.text = vrchniText;
 
 		// text s poctem bodu
 		pocetBoduText.text = "+" + pocetBodu.ToString();

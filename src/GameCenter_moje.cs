@@ -56,7 +56,7 @@ public class GameCenter_moje : MonoBehaviour {
 	
 	void PrihlasDoGameCenter () {																				// prihlaseni
 		Social.localUser.Authenticate((bool success) => { 
-			prihlasen = (success) ? true : false;
+			prihlasen = success;
 			if (prihlasen) {
 				Debug.Log ("Authentication successful");
 				StartCoroutine(PosliSkore());

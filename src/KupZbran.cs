@@ -43,23 +43,23 @@ public class KupZbran : MonoBehaviour {
 	void NastavHodnoty () {
 		textNazevZbrane.text = zbranParametry.jmenoZbrane;
 
-		float nastaveni = EncryptedPlayerPrefs.GetFloat(zbranParametry.encryptedPlayerPrefsHandling + "_" + zbranParametry.name.ToString());
+		float nastaveni = EncryptedPlayerPrefs.GetFloat(zbranParametry.encryptedPlayerPrefsHandling + "_" + zbranParametry.name);
 		textHandling.text = nastaveni.ToString();
 		imageHandling.fillAmount = Mathf.InverseLerp(zbranParametry.minHodnotaHandling, zbranParametry.maxHodnotaHandling, nastaveni);
 
-		nastaveni = EncryptedPlayerPrefs.GetFloat(zbranParametry.encryptedPlayerPrefsZoom + "_" + zbranParametry.name.ToString());
+		nastaveni = EncryptedPlayerPrefs.GetFloat(zbranParametry.encryptedPlayerPrefsZoom + "_" + zbranParametry.name);
 		textZoom.text = nastaveni.ToString() + "x";
 		imageZoom.fillAmount = Mathf.InverseLerp(zbranParametry.minHodnotaZoom, zbranParametry.maxHodnotaZoom, nastaveni);
 
-		nastaveni = EncryptedPlayerPrefs.GetFloat(zbranParametry.encryptedPlayerPrefsFirerate + "_" + zbranParametry.name.ToString());
+		nastaveni = EncryptedPlayerPrefs.GetFloat(zbranParametry.encryptedPlayerPrefsFirerate + "_" + zbranParametry.name);
 		textFirerate.text = nastaveni.ToString() + "sec.";
 		imageFirerate.fillAmount = Mathf.InverseLerp(zbranParametry.maxHodnotaFirerate, zbranParametry.minHodnotaFirerate, nastaveni);
 
-		nastaveni = EncryptedPlayerPrefs.GetFloat(zbranParametry.encryptedPlayerPrefsClipSize + "_" + zbranParametry.name.ToString());
+		nastaveni = EncryptedPlayerPrefs.GetFloat(zbranParametry.encryptedPlayerPrefsClipSize + "_" + zbranParametry.name);
 		textClipsize.text = nastaveni.ToString();
 		imageClipsize.fillAmount = Mathf.InverseLerp(zbranParametry.minHodnotaClipSize, zbranParametry.maxHodnotaClipSize, nastaveni);
 		
-		nastaveni = EncryptedPlayerPrefs.GetFloat(zbranParametry.encryptedPlayerPrefsReloading + "_" + zbranParametry.name.ToString());
+		nastaveni = EncryptedPlayerPrefs.GetFloat(zbranParametry.encryptedPlayerPrefsReloading + "_" + zbranParametry.name);
 		textReloading.text = nastaveni.ToString() + "sec.";
 		imageReloading.fillAmount = Mathf.InverseLerp(zbranParametry.maxHodnotaReloading, zbranParametry.minHodnotaReloading, nastaveni);
 
@@ -69,13 +69,13 @@ public class KupZbran : MonoBehaviour {
 	}
 
 	public void Kup () {
-		int index = int.Parse(zbranParametry.name.ToString().Replace("Zbran",string.Empty));
+		int index = int.Parse(zbranParametry.name.Replace("Zbran",string.Empty));
 
-		if (EncryptedPlayerPrefs.GetInt(zbranParametry.name.ToString()) != 1) {	// nemam zbran
+		if (EncryptedPlayerPrefs.GetInt(zbranParametry.name) != 1) {	// nemam zbran
 
 				if (zbranParametry.cenaGold <= EncryptedPlayerPrefs.GetInt("menaGold")) { // Mam dost na koupi
 					EncryptedPlayerPrefs.SetInt("menaGold", EncryptedPlayerPrefs.GetInt("menaGold") - zbranParametry.cenaGold);
-					EncryptedPlayerPrefs.SetInt(zbranParametry.name.ToString(), 1);
+					EncryptedPlayerPrefs.SetInt(zbranParametry.name, 1);
 					zbranParametry.AktualizujKoupeniZbrane();
 					menu.NastavMenuGUI();
 					shopZbran.ZmenZbranNastav(index);
@@ -90,8 +90,8 @@ public class KupZbran : MonoBehaviour {
 	}
 
 	public void NastavZbran () {
-		int index = int.Parse(zbranParametry.name.ToString().Replace("Zbran",string.Empty));
-		if(EncryptedPlayerPrefs.GetInt(zbranParametry.name.ToString()) == 1 || zbranParametry.cenaGold == 0) { // mam zbran nebo je zdarma
+		int index = int.Parse(zbranParametry.name.Replace("Zbran",string.Empty));
+		if(EncryptedPlayerPrefs.GetInt(zbranParametry.name) == 1 || zbranParametry.cenaGold == 0) { // mam zbran nebo je zdarma
 			menu.zbranePanel.SetActive(false);
 			menu.upgradePanel.SetActive(true);
 			menu.shopSpodniLista.SetActive(false);
@@ -100,7 +100,7 @@ public class KupZbran : MonoBehaviour {
 	}
 
 	void SchovejKoupeni () {
-		if(EncryptedPlayerPrefs.GetInt(zbranParametry.name.ToString()) == 1) {
+		if(EncryptedPlayerPrefs.GetInt(zbranParametry.name) == 1) {
 			koupeni.SetActive(false);
 		}
 	}

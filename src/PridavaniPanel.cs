@@ -86,7 +86,7 @@ public class PridavaniPanel : MonoBehaviour
             {
                 EncryptedPlayerPrefs.SetFloat(shopObecny.dokonceniNakupuHodnota, 1);
             }
-            EncryptedPlayerPrefs.SetString(shopObecny.dokonceniNakupuPolozka, predanyPlayerPrefs.ToString());
+            EncryptedPlayerPrefs.SetString(shopObecny.dokonceniNakupuPolozka, predanyPlayerPrefs);
             shopObecny.ZobrazPridavaniPanelu(false);
             shopObecny.StavCekani();
             ZvetsiPocetKoupeni();
@@ -136,7 +136,7 @@ public class PridavaniPanel : MonoBehaviour
 
     void ZvetsiPocetKoupeni()
     {
-        string tato = "pocetKoupeni_" + shopObecny.gameObject.name.ToString();
+        string tato = "pocetKoupeni_" + shopObecny.gameObject.name;
         EncryptedPlayerPrefs.SetInt(tato, EncryptedPlayerPrefs.GetInt(tato) + 1);
     }
 

@@ -32,11 +32,11 @@ public class PrvniSpusteni : MonoBehaviour
 
       foreach (var i in zbranParametry)
       {
-        EncryptedPlayerPrefs.SetFloat("handling_" + i.name.ToString(), i.minHodnotaHandling);
-        EncryptedPlayerPrefs.SetFloat("zoom_" + i.name.ToString(), i.minHodnotaZoom);
-        EncryptedPlayerPrefs.SetFloat("firerate_" + i.name.ToString(), i.maxHodnotaFirerate);
-        EncryptedPlayerPrefs.SetFloat("clipsize_" + i.name.ToString(), i.minHodnotaClipSize);
-        EncryptedPlayerPrefs.SetFloat("reloading_" + i.name.ToString(), i.maxHodnotaReloading);
+        EncryptedPlayerPrefs.SetFloat("handling_" + i.name, i.minHodnotaHandling);
+        EncryptedPlayerPrefs.SetFloat("zoom_" + i.name, i.minHodnotaZoom);
+        EncryptedPlayerPrefs.SetFloat("firerate_" + i.name, i.maxHodnotaFirerate);
+        EncryptedPlayerPrefs.SetFloat("clipsize_" + i.name, i.minHodnotaClipSize);
+        EncryptedPlayerPrefs.SetFloat("reloading_" + i.name, i.maxHodnotaReloading);
       }
 
       EncryptedPlayerPrefs.SetFloat("handling", zbranParametry[0].minHodnotaHandling);

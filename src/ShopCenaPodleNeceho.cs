@@ -26,7 +26,7 @@ public class ShopCenaPodleNeceho : MonoBehaviour {
 			case PodleCehoZvedat.PocetKoupeni:
 				// PocetKoupeni uses a key specific to this object's name; PocetDohrani uses one
 				// key shared by all items.
-				naHodnote = "pocetKoupeni_" + gameObject.name.ToString();
+				naHodnote = "pocetKoupeni_" + gameObject.name;
 				break;
 
 			case PodleCehoZvedat.PocetDohrani:

@@ -144,7 +144,7 @@ public class ShopObecny : MonoBehaviour {
 				// 65:03.
 				string textCasu = string.Format("{0:00}:{1:00}", (int)zbyvaCasu.TotalMinutes, zbyvaCasu.Seconds);
 				textCasZbyvajici.gameObject.SetActive(true);
-				textCasZbyvajici.text = textCasu.ToString();
+				textCasZbyvajici.text = textCasu;
 				muzuKoupit = false;
 			}
 		} else {
@@ -203,8 +203,7 @@ public class ShopObecny : MonoBehaviour {
 		if (pridavaniPanel.textBudouci != null) {
 			// Preview of the next value, clamped and rounded. Example: value 2.5, step 0.25 and
 			// max 3 give 2.75.
-			float _tmpHodnota = Zaokrouhli(Mathf.Clamp(hodnota + oKolikZmenit, minHodnota, maxHodnota));
-			pridavaniPanel.textBudouci.text = _tmpHodnota.ToString();
+			pridavaniPanel.textBudouci.text = Zaokrouhli(Mathf.Clamp(hodnota + oKolikZmenit, minHodnota, maxHodnota)).ToString();
 		}
 
 		// Without ShopCenaPodleNeceho, prices grow geometrically through NovaHodnota; with it, the
@@ -220,7 +219,7 @@ public class ShopObecny : MonoBehaviour {
 		if (zbranParametry.Length > 0) {
 			// This is the same key NastavHodnoty reads hodnota from, so the popup targets the
 			// current weapon's stat.
-			pridavaniPanel.predanyPlayerPrefs = encryptedPlayerPrefs+"_"+zbranParametry[zbranIndex].name.ToString();
+			pridavaniPanel.predanyPlayerPrefs = encryptedPlayerPrefs+"_"+zbranParametry[zbranIndex].name;
 		} else {
 			pridavaniPanel.predanyPlayerPrefs = encryptedPlayerPrefs;
 		}
@@ -239,8 +238,7 @@ public class ShopObecny : MonoBehaviour {
 	/// multiplier 1.5 gives 10, then 15, then 22 (from 22.5).
 	/// </summary>
 	public int NovaHodnota (int hodnota, float nasobic) {
-		int navracena = (int) (hodnota * Mathf.Pow(nasobic, pocetUpgradu-1));
-		return navracena;		
+		return (int) (hodnota * Mathf.Pow(nasobic, pocetUpgradu-1));
 	}
 
 	/// <summary>
@@ -250,22 +248,21 @@ public class ShopObecny : MonoBehaviour {
 	public string PreformatujCas (float cas) {
 		int _minUkaz = (int)(cas / 60);
 		int _sekUkaz = (int)(cas % 60);
-		string vVysledku = string.Format("{0:00}:{1:00}", _minUkaz, _sekUkaz);
-		return vVysledku;
+		return string.Format("{0:00}:{1:00}", _minUkaz, _sekUkaz);
 	}
 
 	public void NastavHodnoty () {
 		// Per-weapon keys get the weapon name as a suffix. Without weapons, only the value is
 		// loaded, and the bounds and prices keep their inspector values.
 		if (zbranParametry.Length > 0) {
-			dokonceniNakupuCas = encryptedPlayerPrefs+"_dokonceniNakupuCas_"+zbranParametry[zbranIndex].name.ToString();
-			dokonceniNakupuHodnota = encryptedPlayerPrefs+"_dokonceniNakupuHodnota_"+zbranParametry[zbranIndex].name.ToString();
-			dokonceniNakupuPolozka = encryptedPlayerPrefs+"_dokonceniNakupuPolozka_"+zbranParametry[zbranIndex].name.ToString();
-			minHodnota = EncryptedPlayerPrefs.GetFloat(encryptedPlayerPrefs+"_min_"+zbranParametry[zbranIndex].name.ToString());
-			maxHodnota = EncryptedPlayerPrefs.GetFloat(encryptedPlayerPrefs+"_max_"+zbranParametry[zbranIndex].name.ToString());
-			cenaNormalni = EncryptedPlayerPrefs.GetInt(encryptedPlayerPrefs+"_cenaNormal_"+zbranParametry[zbranIndex].name.ToString());
-			cenaGold = EncryptedPlayerPrefs.GetInt(encryptedPlayerPrefs+"_cenaGold_"+zbranParametry[zbranIndex].name.ToString());
-			hodnota = Zaokrouhli(EncryptedPlayerPrefs.GetFloat(encryptedPlayerPrefs+"_"+zbranParametry[zbranIndex].name.ToString()));
+			dokonceniNakupuCas = encryptedPlayerPrefs+"_dokonceniNakupuCas_"+zbranParametry[zbranIndex].name;
+			dokonceniNakupuHodnota = encryptedPlayerPrefs+"_dokonceniNakupuHodnota_"+zbranParametry[zbranIndex].name;
+			dokonceniNakupuPolozka = encryptedPlayerPrefs+"_dokonceniNakupuPolozka_"+zbranParametry[zbranIndex].name;
+			minHodnota = EncryptedPlayerPrefs.GetFloat(encryptedPlayerPrefs+"_min_"+zbranParametry[zbranIndex].name);
+			maxHodnota = EncryptedPlayerPrefs.GetFloat(encryptedPlayerPrefs+"_max_"+zbranParametry[zbranIndex].name);
+			cenaNormalni = EncryptedPlayerPrefs.GetInt(encryptedPlayerPrefs+"_cenaNormal_"+zbranParametry[zbranIndex].name);
+			cenaGold = EncryptedPlayerPrefs.GetInt(encryptedPlayerPrefs+"_cenaGold_"+zbranParametry[zbranIndex].name);
+			hodnota = Zaokrouhli(EncryptedPlayerPrefs.GetFloat(encryptedPlayerPrefs+"_"+zbranParametry[zbranIndex].name));
 			if (zbranParametry[zbranIndex].koupena) {
 				// Copies an owned weapon's value into the base key, so that key holds the stat of
 				// the selected weapon.
@@ -298,7 +295,7 @@ public class ShopObecny : MonoBehaviour {
 	/// Two-decimal rounding keeps repeated float steps comparable in the counting loops below.
 	/// </summary>
 	public float Zaokrouhli (float hodnota) {
-		return ((float)Math.Round((double)hodnota, 2));
+		return (float)Math.Round(hodnota, 2);
 	}
 
 	/// <summary>

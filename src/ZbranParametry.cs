@@ -64,30 +64,30 @@ public class ZbranParametry : MonoBehaviour {
         // Each stat stores four values under prefix + "_min_", "_max_", "_cenaNormal_" or
         // "_cenaGold_" + object name. Two weapon objects with the same name overwrite each other's
         // values.
-        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsHandling + "_min_" + gameObject.name.ToString(), minHodnotaHandling);
-        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsHandling + "_max_" + gameObject.name.ToString(), maxHodnotaHandling);
-        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsHandling + "_cenaNormal_" + gameObject.name.ToString(), cenaNormalHandling);
-        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsHandling + "_cenaGold_" + gameObject.name.ToString(), cenaGoldHandling);
+        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsHandling + "_min_" + gameObject.name, minHodnotaHandling);
+        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsHandling + "_max_" + gameObject.name, maxHodnotaHandling);
+        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsHandling + "_cenaNormal_" + gameObject.name, cenaNormalHandling);
+        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsHandling + "_cenaGold_" + gameObject.name, cenaGoldHandling);
 
-        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsZoom + "_min_" + gameObject.name.ToString(), minHodnotaZoom);
-        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsZoom + "_max_" + gameObject.name.ToString(), maxHodnotaZoom);
-        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsZoom + "_cenaNormal_" + gameObject.name.ToString(), cenaNormalZoom);
-        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsZoom + "_cenaGold_" + gameObject.name.ToString(), cenaGoldZoom);
+        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsZoom + "_min_" + gameObject.name, minHodnotaZoom);
+        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsZoom + "_max_" + gameObject.name, maxHodnotaZoom);
+        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsZoom + "_cenaNormal_" + gameObject.name, cenaNormalZoom);
+        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsZoom + "_cenaGold_" + gameObject.name, cenaGoldZoom);
 
-        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsFirerate + "_min_" + gameObject.name.ToString(), minHodnotaFirerate);
-        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsFirerate + "_max_" + gameObject.name.ToString(), maxHodnotaFirerate);
-        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsFirerate + "_cenaNormal_" + gameObject.name.ToString(), cenaNormalFirerate);
-        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsFirerate + "_cenaGold_" + gameObject.name.ToString(), cenaGoldFirerate);
+        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsFirerate + "_min_" + gameObject.name, minHodnotaFirerate);
+        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsFirerate + "_max_" + gameObject.name, maxHodnotaFirerate);
+        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsFirerate + "_cenaNormal_" + gameObject.name, cenaNormalFirerate);
+        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsFirerate + "_cenaGold_" + gameObject.name, cenaGoldFirerate);
 
-        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsClipSize + "_min_" + gameObject.name.ToString(), minHodnotaClipSize);
-        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsClipSize + "_max_" + gameObject.name.ToString(), maxHodnotaClipSize);
-        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsClipSize + "_cenaNormal_" + gameObject.name.ToString(), cenaNormalClipSize);
-        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsClipSize + "_cenaGold_" + gameObject.name.ToString(), cenaGoldClipSize);
+        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsClipSize + "_min_" + gameObject.name, minHodnotaClipSize);
+        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsClipSize + "_max_" + gameObject.name, maxHodnotaClipSize);
+        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsClipSize + "_cenaNormal_" + gameObject.name, cenaNormalClipSize);
+        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsClipSize + "_cenaGold_" + gameObject.name, cenaGoldClipSize);
 
-        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsReloading + "_min_" + gameObject.name.ToString(), minHodnotaReloading);
-        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsReloading + "_max_" + gameObject.name.ToString(), maxHodnotaReloading);
-        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsReloading + "_cenaNormal_" + gameObject.name.ToString(), cenaNormalReloading);
-        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsReloading + "_cenaGold_" + gameObject.name.ToString(), cenaGoldReloading);
+        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsReloading + "_min_" + gameObject.name, minHodnotaReloading);
+        EncryptedPlayerPrefs.SetFloat(encryptedPlayerPrefsReloading + "_max_" + gameObject.name, maxHodnotaReloading);
+        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsReloading + "_cenaNormal_" + gameObject.name, cenaNormalReloading);
+        EncryptedPlayerPrefs.SetInt(encryptedPlayerPrefsReloading + "_cenaGold_" + gameObject.name, cenaGoldReloading);
 	}
 
     /// <summary>
@@ -98,7 +98,7 @@ public class ZbranParametry : MonoBehaviour {
     {
         // The flag is stored as an int under the bare object name. Only the value 1 counts as
         // bought; any other stored value gives false.
-        koupena = (EncryptedPlayerPrefs.GetInt(gameObject.name.ToString()) == 1) ? true : false;
+        koupena = EncryptedPlayerPrefs.GetInt(gameObject.name) == 1;
     }
 	
 }

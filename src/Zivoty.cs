@@ -159,8 +159,6 @@ public class Zivoty : MonoBehaviour {
         int minuty = (int)(cas / 60f);
         int sekundy = (int)(cas % 60);
         // Minutes are not wrapped into hours, so 3725 s gives 62:05.
-        string formatovany = string.Format("{0:00}:{1:00}", minuty, sekundy);       // Formátuje 5 na 05, 65 na 65, 120 na 120
-
-        return formatovany;
+        return string.Format("{0:00}:{1:00}", minuty, sekundy);       // Formátuje 5 na 05, 65 na 65, 120 na 120
     }
 }
