@@ -8,10 +8,6 @@ using UnityEngine;
 
 public class KontrolaAchievementu : MonoBehaviour {
 
-    public KontrolaAchievementu() 
-    { 
-    }
-
     private AchievmentyZasobnik az;
 
 	// Use this for initialization
