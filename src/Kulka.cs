@@ -35,9 +35,9 @@ public class Kulka : MonoBehaviour
 	public bool trefilaCil;
 
 	void VyrabejTlakovouVlnuInvoke () {
-		Transform v1 = Instantiate(tlakovaVlnaPrefab,tlakovaVlnaStart.position,tlakovaVlnaStart.rotation) as Transform;
-		v1.parent = tr;
-		poleVln.Add(v1);
+		Transform vlna = Instantiate(tlakovaVlnaPrefab,tlakovaVlnaStart.position,tlakovaVlnaStart.rotation) as Transform;
+		vlna.parent = tr;
+		poleVln.Add(vlna);
 	}
 
 	public void AnimujKameru () {
@@ -47,14 +47,14 @@ public class Kulka : MonoBehaviour
 	void Awake () {
 		tr = transform;
 		go = gameObject;
-		GameObject p1 = GameObject.FindWithTag("Player");
-		ovladani = p1.GetComponent<Ovladani>();
-		mireni = p1.GetComponent<Mireni>();
-		strileni = p1.GetComponent<Strileni>();
-		ingameui = p1.GetComponent<IngameUI>();
+		GameObject player = GameObject.FindWithTag("Player");
+		ovladani = player.GetComponent<Ovladani>();
+		mireni = player.GetComponent<Mireni>();
+		strileni = player.GetComponent<Strileni>();
+		ingameui = player.GetComponent<IngameUI>();
 		engine = GameObject.FindWithTag("Engine").GetComponent<Engine>();
 
-		if(p1.GetComponent<Termovize>().termovize) {
+		if(player.GetComponent<Termovize>().termovize) {
 			ccc.enabled = true;
 		}
 

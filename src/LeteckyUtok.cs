@@ -24,11 +24,11 @@ public class LeteckyUtok : MonoBehaviour {
 	public void SpustLeteckyUtok () {
 		int pocetAirstriku = (int)EncryptedPlayerPrefs.GetFloat(guiNastavText.encryptedPlayerPrefs);
 		if (pocetAirstriku > 0 && !engine.budeKonecHry) {
-			foreach (Enemy p in engineEnemy.enemy) {
-				float podq = 1f;
-				Vector3 poznice = new Vector3(Random.Range(-podq,podq), podq, Random.Range(-podq,podq));
-				Transform a = Instantiate(raketaPrefab, poziceLeteckeho.position + poznice, Quaternion.identity) as Transform;
-				a.LookAt(p.transform.position);
+			foreach (Enemy enemy in engineEnemy.enemy) {
+				float rozptyl = 1f;
+				Vector3 posun = new Vector3(Random.Range(-rozptyl,rozptyl), rozptyl, Random.Range(-rozptyl,rozptyl));
+				Transform raketa = Instantiate(raketaPrefab, poziceLeteckeho.position + posun, Quaternion.identity) as Transform;
+				raketa.LookAt(enemy.transform.position);
 			}
 			pocetAirstriku -- ;
 			print ("Letecky utok");

@@ -31,8 +31,8 @@ public class Menu : MonoBehaviour
 	void Awake ()
 	{
 		Time.timeScale = 1f;
-		GameObject misManager1 = GameObject.FindWithTag("MissionManager");
-		if(misManager1 == null) {
+		GameObject misManager = GameObject.FindWithTag("MissionManager");
+		if(misManager == null) {
 			Application.LoadLevelAdditive("Init");
 		}
 		else {

@@ -43,9 +43,9 @@ public class NastavGameobject : MonoBehaviour
 			nastavGameObject.Add(gameObject);	// objekt je nastaven na sobe
 		} else if (nastavGameObject.Count == 0 && nastavJmeno.Count>0) {
 			foreach(string s in nastavJmeno) {		// jdu skrz string nazvy
-				GameObject no1 = GameObject.Find(s);
-				if(no1 != null) {
-					nastavGameObject.Add(no1);		// najdu objekt s nazvem
+				GameObject nalezeny = GameObject.Find(s);
+				if(nalezeny != null) {
+					nastavGameObject.Add(nalezeny);		// najdu objekt s nazvem
 				}
 			}
 		}

@@ -30,13 +30,13 @@ public class PrvniSpusteni : MonoBehaviour
 
       EncryptedPlayerPrefs.SetInt("Zbran0", 1);
 
-      foreach (var i in zbranParametry)
+      foreach (var zbran in zbranParametry)
       {
-        EncryptedPlayerPrefs.SetFloat("handling_" + i.name, i.minHodnotaHandling);
-        EncryptedPlayerPrefs.SetFloat("zoom_" + i.name, i.minHodnotaZoom);
-        EncryptedPlayerPrefs.SetFloat("firerate_" + i.name, i.maxHodnotaFirerate);
-        EncryptedPlayerPrefs.SetFloat("clipsize_" + i.name, i.minHodnotaClipSize);
-        EncryptedPlayerPrefs.SetFloat("reloading_" + i.name, i.maxHodnotaReloading);
+        EncryptedPlayerPrefs.SetFloat("handling_" + zbran.name, zbran.minHodnotaHandling);
+        EncryptedPlayerPrefs.SetFloat("zoom_" + zbran.name, zbran.minHodnotaZoom);
+        EncryptedPlayerPrefs.SetFloat("firerate_" + zbran.name, zbran.maxHodnotaFirerate);
+        EncryptedPlayerPrefs.SetFloat("clipsize_" + zbran.name, zbran.minHodnotaClipSize);
+        EncryptedPlayerPrefs.SetFloat("reloading_" + zbran.name, zbran.maxHodnotaReloading);
       }
 
       EncryptedPlayerPrefs.SetFloat("handling", zbranParametry[0].minHodnotaHandling);

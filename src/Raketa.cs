@@ -60,10 +60,10 @@ public class Raketa : MonoBehaviour
 			Instantiate(vybuch, tr.position, Quaternion.identity);
 			au.PlayOneShot(audioVybuch[Random.Range(0, audioVybuch.Length)]);
 
-			foreach (var i in engineEnemy.enemy) 
+			foreach (var enemy in engineEnemy.enemy) 
 			{
-				if(Vector3.Distance (i.transform.position, tr.position) < 10)
-					i.ZabijLeteckym();
+				if(Vector3.Distance (enemy.transform.position, tr.position) < 10)
+					enemy.ZabijLeteckym();
 			}
 
 			print("Raketa narazila");

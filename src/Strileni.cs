@@ -155,11 +155,11 @@ public class Strileni : MonoBehaviour
 
             au.PlayOneShot(zvukVystrel);
             ingameUI.ukolMisePanel.SetActive(false);
-            foreach (var i in animatory)
+            foreach (var animator in animatory)
             {
-			if(i != null)
+			if(animator != null)
 				{
-					i.speed = 0;
+					animator.speed = 0;
 				}
             }
 

@@ -36,13 +36,13 @@ public class Termovize : MonoBehaviour
         skriptEnemy.Clear();
 
         RagdollPrepinac[] ragdollPrepinac = FindObjectsOfType<RagdollPrepinac>();
-        foreach (var i in ragdollPrepinac)
+        foreach (var prepinac in ragdollPrepinac)
         {
-            foreach (var j in i.cilNahrazovani)
+            foreach (var skinnedMesh in prepinac.cilNahrazovani)
             {
-                skinnedMeshEnemy.Add(j);
-                materialEnemy.Add(j.material);
-                skriptEnemy.Add(i.GetComponent<Enemy>());
+                skinnedMeshEnemy.Add(skinnedMesh);
+                materialEnemy.Add(skinnedMesh.material);
+                skriptEnemy.Add(prepinac.GetComponent<Enemy>());
             }
         }
 
