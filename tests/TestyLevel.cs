@@ -1,6 +1,6 @@
 /*
- * Testy uloh 15-26 (scena Level): kazda uloha kratkym testem pres prikazy startu (tap, drag, wait, screen),
- * uloha 24 pro vsech deset ukolu mise a casovy limit, pribuzne pripady spolu.
+ * Testy uloh sceny Level: kazda uloha kratkym testem pres prikazy startu (tap, drag, wait, screen),
+ * vysledek mise pro vsech deset ukolu mise a casovy limit, pribuzne pripady spolu.
  */
 using System;
 using System.Globalization;
@@ -108,9 +108,9 @@ public class TestyLevel {
 	}
 	#endregion
 
-	#region Uloha 15: start mise
+	#region start mise
 	[Fact]
-	public void U15_StartMisePozicePohledEnemaciUkolTutorialVitr () {
+	public void StartMisePozicePohledEnemaciUkolTutorialVitr () {
 		using Prostredi p = Mise("Mise NajdiKonkretnihoEnemyho", (e, ee) => ee.pocetSpawnu = 0);
 		Transform start = GameObject.Find("StartPozice 2").transform;
 		Transform h = GameObject.FindWithTag("Player").transform;
@@ -143,9 +143,9 @@ public class TestyLevel {
 	}
 	#endregion
 
-	#region Uloha 17: normalni vystrel
+	#region normalni vystrel
 	[Fact]
-	public void U17_NormalniVystrelZabitiIkonkaVradeRagdollOdrazNabijeni () {
+	public void NormalniVystrelZabitiIkonkaVradeRagdollOdrazNabijeni () {
 		using Prostredi p = Mise("Mise ZabijVsechny", Pocty(0, 0));
 		Enemy[] e = Enemaci();
 		string s = Strel(p, Cast(e[0], "Telo"));
@@ -188,9 +188,9 @@ public class TestyLevel {
 	}
 	#endregion
 
-	#region Uloha 16: mireni
+	#region mireni
 	[Fact]
-	public void U16_MireniTahMezeZoomVzdalenostPoklesVitrCitlivost () {
+	public void MireniTahMezeZoomVzdalenostPoklesVitrCitlivost () {
 		using Prostredi p = Mise("Mise ZabijVsechny", Pocty(0, 0));
 		Ovladani o = Hrac<Ovladani>();
 		Transform kamera = Camera.main.transform;
@@ -238,9 +238,9 @@ public class TestyLevel {
 	}
 	#endregion
 
-	#region Uloha 18: kulka kamera
+	#region kulka kamera
 	[Fact]
-	public void U18_KulkaKameraZastaveniVlnyZabitiNavratNabitiRizenaMinuti () {
+	public void KulkaKameraZastaveniVlnyZabitiNavratNabitiRizenaMinuti () {
 		using Prostredi p = Mise("Mise ZabijVsechny", Pocty(0, 0));
 		Enemy[] e = Enemaci();
 		Assert.Contains("Vystrel rizeny", Strel(p, Cast(e[0], "Telo"), "Kulka"));
@@ -276,9 +276,9 @@ public class TestyLevel {
 	}
 	#endregion
 
-	#region Uloha 19: nadech
+	#region nadech
 	[Fact]
-	public void U19_NadechZabitiSeZadrzenymDechemDojdeSamADoplniSe () {
+	public void NadechZabitiSeZadrzenymDechemDojdeSamADoplniSe () {
 		using Prostredi p = Mise("Mise ZabijVsechny", Pocty(0, 0));
 		Nadech n = Hrac<Nadech>();
 		Strel(p, Cast(Enemaci()[0], "Telo"), "Dech");
@@ -301,9 +301,9 @@ public class TestyLevel {
 	}
 	#endregion
 
-	#region Uloha 20: termovize
+	#region termovize
 	[Fact]
-	public void U20_TermovizeNaZiveEnemakyNaCasPakDobijeni () {
+	public void TermovizeNaZiveEnemakyNaCasPakDobijeni () {
 		using Prostredi p = Mise("Mise ZabijVsechny", Pocty(0, 0));
 		Enemy[] e = Enemaci();
 		ColorCorrectionCurves cc = Camera.main.GetComponent<ColorCorrectionCurves>();
@@ -324,9 +324,9 @@ public class TestyLevel {
 	}
 	#endregion
 
-	#region Uloha 21: letecky utok
+	#region letecky utok
 	[Fact]
-	public void U21_LeteckyUtokRaketyZabijiUkonciMisiUberouSupportPriNuleNic () {
+	public void LeteckyUtokRaketyZabijiUkonciMisiUberouSupportPriNuleNic () {
 		using Prostredi p = Mise("Mise ZabijVsechny", Pocty(0, 0));
 		p.Prikaz("tap Letecky Utok");
 		Assert.Equal(0, Pocet("Raketa(Clone)"));
@@ -342,7 +342,7 @@ public class TestyLevel {
 	}
 	#endregion
 
-	#region Uloha 22: enemaci
+	#region enemaci
 	// mise, kde enemaci casto meni chovani a kazdy zasah bere 10
 	static Action<Engine, EngineEnemy> Utocici (bool nesmrtelnost) {
 		return (e, ee) => {
@@ -362,7 +362,7 @@ public class TestyLevel {
 	}
 
 	[Fact]
-	public void U22_EnemakUtociVarovaniTrailyArmorPrvniSmrtPomocnikNesmrtelnost () {
+	public void EnemakUtociVarovaniTrailyArmorPrvniSmrtPomocnikNesmrtelnost () {
 		using Prostredi p = Mise("Mise ZabijVsechny", Utocici(false));
 		Assert.Contains("Sance na utok je: 15", p.Vypsano);
 		string s = p.Prikaz("screen");
@@ -394,9 +394,9 @@ public class TestyLevel {
 	}
 	#endregion
 
-	#region Uloha 23: detekce
+	#region detekce
 	[Fact]
-	public void U23_DetekceNaplniIkonkuUkazeTypAUkonciMisi () {
+	public void DetekceNaplniIkonkuUkazeTypAUkonciMisi () {
 		using Prostredi p = Mise("Mise NajdiKonkretnihoEnemyho", Pocty(5, 0));
 		Enemy b = Enemaci().First(x => x.typEnemy == Enemy.TypEnemy.B);
 		Zamer(p, Cast(b, "Telo").transform.position);
@@ -412,9 +412,9 @@ public class TestyLevel {
 	}
 	#endregion
 
-	#region Uloha 24: vysledek mise
+	#region vysledek mise
 	[Fact]
-	public void U24_UkolyPodleCastiTelaDechuAKulkyUspechANeuspech () {
+	public void UkolyPodleCastiTelaDechuAKulkyUspechANeuspech () {
 		using Prostredi p = new Prostredi();
 		Func<Enemy[], Enemy> prvni = e => e[0];
 		Assert.Equal("ENEMIES ARE DEAD", Dohraj(p, "Mise ZabijHeadshotem", Pocty(1, 1), prvni, "Hlava"));
@@ -433,7 +433,7 @@ public class TestyLevel {
 	}
 
 	[Fact]
-	public void U24_UkolyPodleTypuKonkretniNajdiCastPoporade () {
+	public void UkolyPodleTypuKonkretniNajdiCastPoporade () {
 		using Prostredi p = new Prostredi();
 		Func<Enemy.TypEnemy, Func<Enemy[], Enemy>> typ = t => e => e.First(x => x.typEnemy == t);
 		Assert.Equal("OFFICER IS STILL ALIVE", Dohraj(p, "Mise ZabijKonkretnihoEnemyho", Pocty(4, 1),
@@ -455,7 +455,7 @@ public class TestyLevel {
 	}
 
 	[Fact]
-	public void U24_VysledkyPoctyBodyBonusyUlozeniACasovyLimit () {
+	public void VysledkyPoctyBodyBonusyUlozeniACasovyLimit () {
 		using Prostredi p = new Prostredi();
 		Action<Engine, EngineEnemy> bezExtra = (e, ee) => { Pocty(1, 0)(e, ee); Mm().extraReward = false; };
 		Assert.Equal("ALL ENEMIES ARE DEAD", Dohraj(p, "Mise ZabijVsechny", bezExtra, e => e[0], "Hlava"));
@@ -496,9 +496,9 @@ public class TestyLevel {
 	}
 	#endregion
 
-	#region Uloha 25: tutorialy
+	#region tutorialy
 	[Fact]
-	public void U25_TutorialNeuspechZnovuUspechDalsiPoPoslednimMenu () {
+	public void TutorialNeuspechZnovuUspechDalsiPoPoslednimMenu () {
 		using Prostredi p = new Prostredi();
 		Engine t1 = Mm().miseTutorialy[0].GetComponent<Engine>();
 		t1.miseOmezenaCasem = true;
@@ -531,9 +531,9 @@ public class TestyLevel {
 	}
 	#endregion
 
-	#region Uloha 26: pauza, quit, continue
+	#region pauza, quit, continue
 	[Fact]
-	public void U26_PauzaEscapePokracovatContinueKartyBackQuit () {
+	public void PauzaEscapePokracovatContinueKartyBackQuit () {
 		using Prostredi p = Mise("Mise ZabijVsechny", (e, ee) => { Pocty(1, 0)(e, ee); PlayerPrefs.SetInt("everyplay", 1); });
 		p.Prikaz("tap Pauza");
 		Assert.Equal(0f, Time.timeScale);

@@ -1,5 +1,5 @@
 /*
- * Testy uloh 1-14 (sceny Init a Menu): kazda uloha jednim kratkym testem pres prikazy startu, pak pravidla,
+ * Testy uloh scen Init a Menu: kazda uloha jednim kratkym testem pres prikazy startu, pak pravidla,
  * vetve a chybove cesty, na kterych ulohy stoji.
  */
 using System;
@@ -42,10 +42,10 @@ public class TestyMenu {
 		EncryptedPlayerPrefs.SetString(klic, DateTime.Now.AddSeconds(sekund).ToString());
 	}
 
-	#region Ulohy 1-14
+	#region Ulohy
 
 	[Fact]
-	public void U01_PrvniSpusteniUlozeniHodnotADruheSpusteni () {
+	public void PrvniSpusteniUlozeniHodnotADruheSpusteni () {
 		using Prostredi p = new Prostredi();
 		string s = p.Prikaz("screen");
 		Assert.Contains("== Menu ==", s);
@@ -71,7 +71,7 @@ public class TestyMenu {
 	}
 
 	[Fact]
-	public void U02_FightHrajeTutorialPakOteviraUpgrade () {
+	public void FightHrajeTutorialPakOteviraUpgrade () {
 		using Prostredi p = new Prostredi();
 		MissionManager mm = GameObject.FindWithTag("MissionManager").GetComponent<MissionManager>();
 		p.Prikaz("tap Fight");
@@ -89,7 +89,7 @@ public class TestyMenu {
 	}
 
 	[Fact]
-	public void U03_CitlivostAKvalita () {
+	public void CitlivostAKvalita () {
 		using Prostredi p = new Prostredi();
 		for (int i = 0; i < 7; i++) p.Prikaz("tap Citlivost +");
 		Assert.Contains("Citlivost: 100", p.Prikaz("screen"));
@@ -105,7 +105,7 @@ public class TestyMenu {
 	}
 
 	[Fact]
-	public void U04_UpgradeZaPenizeSOdpoctem () {
+	public void UpgradeZaPenizeSOdpoctem () {
 		using Prostredi p = VUpgradu();
 		p.Prikaz("tap Button Armor 1p");
 		string s = p.Prikaz("screen");
@@ -134,7 +134,7 @@ public class TestyMenu {
 	}
 
 	[Fact]
-	public void U05_UpgradeZaGold () {
+	public void UpgradeZaGold () {
 		using Prostredi p = VUpgradu();
 		p.Prikaz("tap Button Armor 1p");
 		p.Prikaz("tap Kup Gold");
@@ -156,7 +156,7 @@ public class TestyMenu {
 	}
 
 	[Fact]
-	public void U06_ZbraneProchazeniKoupeVyber () {
+	public void ZbraneProchazeniKoupeVyber () {
 		using Prostredi p = VUpgradu(100, 12);
 		p.Prikaz("tap Zbran >");
 		string s = p.Prikaz("screen");
@@ -183,7 +183,7 @@ public class TestyMenu {
 	}
 
 	[Fact]
-	public void U07_VyberMiseKartyAHrani () {
+	public void VyberMiseKartyAHrani () {
 		using Prostredi p = VUpgradu();
 		p.Prikaz("tap Vyber Misi");
 		MissionManager mm = GameObject.FindWithTag("MissionManager").GetComponent<MissionManager>();
@@ -201,7 +201,7 @@ public class TestyMenu {
 	}
 
 	[Fact]
-	public void U08_DoplnovaniZivotuIMimoHru () {
+	public void DoplnovaniZivotuIMimoHru () {
 		using Prostredi p = new Prostredi();
 		EncryptedPlayerPrefs.SetFloat("zivoty1", 90);
 		Posun("kdyPridatDalsiZivoty", -210);
@@ -216,7 +216,7 @@ public class TestyMenu {
 	}
 
 	[Fact]
-	public void U09_AchievmentyPriVstupuAPoNakupu () {
+	public void AchievmentyPriVstupuAPoNakupu () {
 		using Prostredi p = PoTutorialu(500);
 		EncryptedPlayerPrefs.SetInt("pocetZabitych", 25);
 		Znovu(p);
@@ -237,7 +237,7 @@ public class TestyMenu {
 	}
 
 	[Fact]
-	public void U10_RewardVideoPostupneSitemi () {
+	public void RewardVideoPostupneSitemi () {
 		using Prostredi p = PoTutorialu();
 		AudioSource hudba = GameObject.FindWithTag("System").GetComponent<AudioSource>();
 		string s = p.Prikaz("tap Reward AppLovin") + p.Prikaz("wait 0.2");
@@ -255,7 +255,7 @@ public class TestyMenu {
 	}
 
 	[Fact]
-	public void U11_ReklamyMeziScenami () {
+	public void ReklamyMeziScenami () {
 		using Prostredi p = new Prostredi();
 		Assert.Equal(1, PlayerPrefs.GetInt("reklamaPocetSpusteni"));
 		Assert.Contains("Reklama cache AdBuddiz", p.Vypsano);
@@ -270,7 +270,7 @@ public class TestyMenu {
 	}
 
 	[Fact]
-	public void U12_GooglePlay () {
+	public void GooglePlay () {
 		using Prostredi p = PoTutorialu();
 		Assert.Contains("Prihlaseni hotovo", p.Vypsano);
 		Assert.Equal(1, PlayerPrefs.GetInt("autologinGPlus"));
@@ -293,7 +293,7 @@ public class TestyMenu {
 	}
 
 	[Fact]
-	public void U13_GameCenterNaIphonu () {
+	public void GameCenterNaIphonu () {
 		using Prostredi p = PoTutorialu();
 		EncryptedPlayerPrefs.SetInt("pocetZabitych", 27);
 		Znovu(p, RuntimePlatform.IPhonePlayer);
@@ -310,7 +310,7 @@ public class TestyMenu {
 	}
 
 	[Fact]
-	public void U14_EveryplayPrepinacANahravani () {
+	public void EveryplayPrepinacANahravani () {
 		using Prostredi p = PoTutorialu();
 		Toggle t = GameObject.Find("Everyplay").GetComponent<Toggle>();
 		Assert.Contains("Everyplay: OFF", p.Prikaz("screen"));
